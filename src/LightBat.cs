@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Grows two spotlight cones each frame and snaps each back once it passes its maximum, giving a
+/// Grows two spotlight cones each frame and snaps each back once it reaches its maximum, giving a
 /// repeating pulse.
 /// </summary>
 public class LightBat : MonoBehaviour
@@ -29,7 +29,7 @@ public class LightBat : MonoBehaviour
         {
             white.spotAngle += speedWhite * Time.deltaTime;
         }
-        if (white.spotAngle > maxWhite)
+        if (white.spotAngle >= maxWhite)
         {
             white.spotAngle = minWhite;
         }
@@ -37,7 +37,7 @@ public class LightBat : MonoBehaviour
         {
             red.spotAngle += speedRed * Time.deltaTime;
         }
-        if (red.spotAngle > maxRed)
+        if (red.spotAngle >= maxRed)
         {
             // Red restarts from zero, white from minWhite.
             red.spotAngle = 0f;
